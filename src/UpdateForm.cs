@@ -14,6 +14,7 @@ namespace Updater
         private readonly string appDir;
         private readonly int mainProcessId;
         private readonly string exeName;
+        private string backupDir;
 
         private System.ComponentModel.IContainer components = null;
         private Panel topPanel;
@@ -211,7 +212,7 @@ namespace Updater
         // ==================== 备份 ====================
         private string CreateBackup()
         {
-            var backupDir = Path.Combine(appDir, "Backup", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
+            backupDir = Path.Combine(appDir, "Backup", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
             Directory.CreateDirectory(backupDir);
 
             var updaterFolder = Path.Combine(appDir, "Backup") + Path.DirectorySeparatorChar;
@@ -343,10 +344,7 @@ namespace Updater
         // ==================== 回滚 ====================
         private void Rollback()
         {
-            var backupRoot = Path.Combine(appDir, "Backup");
-            if (!Directory.Exists(backupRoot)) return;
-
-            var latest = Directory.GetDirectories(backupRoot).OrderByDescending(d => d).FirstOrDefault();
+            var latest = backupDir;
             if (string.IsNullOrEmpty(latest) || !Directory.Exists(latest)) return;
 
             var latestRoot = latest;

@@ -134,9 +134,12 @@ namespace Updater.Tests
         [Fact]
         public void BadInput_LeavesAppDirUntouched()
         {
-            // 更新包不存在：失败后停顿退出，无备份
+            // 更新包不存在：失败后停顿退出，不建备份，也不从旧备份回滚
+            var older = Path.Combine(appDir, "Backup", "20000101_000000");
+            Directory.CreateDirectory(older);
+            File.WriteAllText(Path.Combine(older, "app.cfg"), "older");
             RunUpdater(Path.Combine(zipDir, "missing.zip"), appDir, "999999", "start.sh");
-            Assert.False(Directory.Exists(Path.Combine(appDir, "Backup")));
+            Assert.Equal(new[] { "20000101_000000" }, Backups());
             Assert.Equal("old", Read("app.cfg"));
             Assert.False(File.Exists(marker));
 
@@ -147,7 +150,7 @@ namespace Updater.Tests
                 {
                     Assert.False(updater.WaitForExit(4000), "error box did not stay open");
                     Assert.Contains("接收到 1 个参数", File.ReadAllText(Path.Combine(tmp, "Updater_Debug.log")));
-                    Assert.False(Directory.Exists(Path.Combine(appDir, "Backup")));
+                    Assert.Equal(new[] { "20000101_000000" }, Backups());
                     Assert.Equal("old", Read("app.cfg"));
                 }
                 finally
