@@ -114,8 +114,15 @@ namespace Updater
 
                 // 回滚
                 Log("开始回滚...");
-                await Task.Run(() => Rollback());
-                Log("✓ 已从备份回滚");
+                try
+                {
+                    await Task.Run(() => Rollback());
+                    Log("✓ 已从备份回滚");
+                }
+                catch (Exception rollbackEx)
+                {
+                    Log($"✗ 回滚失败: {rollbackEx.Message}");
+                }
 
                 await Task.Delay(5000);
                 this.Close();

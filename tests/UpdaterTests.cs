@@ -129,6 +129,12 @@ namespace Updater.Tests
             Assert.Equal("old", Read("app.cfg"));
             Assert.Equal(StartScript("old"), Read("start.sh"));
             Assert.Equal("old\n", File.ReadAllText(marker));
+
+            // 回滚时启动失败：记录失败后照常退出
+            Directory.CreateDirectory(zipDir);
+            MakeZip("app.cfg", "new");
+            RunUpdater(zipPath, appDir, "999999", "missing.sh");
+            Assert.Equal("old", Read("app.cfg"));
         }
 
         [Fact]
