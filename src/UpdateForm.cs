@@ -163,7 +163,7 @@ namespace Updater
             percentLabel.Text = $"{percent}%";
             percentLabel.ForeColor = color;
 
-            int step = Math.Max(1, Math.Min(6, (percent / 17) + 1));
+            int step = percent >= 100 ? 6 : percent >= 95 ? 5 : percent >= 90 ? 4 : percent >= 50 ? 3 : percent >= 30 ? 2 : 1;
             stepIndicator.Text = $"步骤 {step} / 6";
 
             statusIcon.Text = icon;
