@@ -205,11 +205,13 @@ namespace Updater
         {
             try
             {
-                var process = System.Diagnostics.Process.GetProcessById(processId);
-                if (!process.WaitForExit(10000))
+                using (var process = System.Diagnostics.Process.GetProcessById(processId))
                 {
-                    process.Kill();
-                    process.WaitForExit(3000);
+                    if (!process.WaitForExit(10000))
+                    {
+                        process.Kill();
+                        process.WaitForExit(3000);
+                    }
                 }
             }
             catch { }
