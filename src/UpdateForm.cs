@@ -370,7 +370,10 @@ namespace Updater
                     }
                     File.Copy(file, destPath, true);
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    Log($"⚠ 恢复失败: {relativePath} ({ex.Message})");
+                }
             }
 
             System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo
