@@ -282,10 +282,9 @@ namespace Updater
                 Log($"  📂 解压到临时目录...");
                 ZipFile.ExtractToDirectory(zipFile, extractDir);
 
-                var extractRoot = extractDir;
-                foreach (var file in Directory.GetFiles(extractRoot, "*.*", SearchOption.AllDirectories))
+                foreach (var file in Directory.GetFiles(extractDir, "*.*", SearchOption.AllDirectories))
                 {
-                    var relativePath = GetRelativePath(extractRoot, file);
+                    var relativePath = GetRelativePath(extractDir, file);
                     var destPath = Path.Combine(appDir, relativePath);
                     var destDir = Path.GetDirectoryName(destPath);
 
@@ -353,13 +352,11 @@ namespace Updater
         // ==================== 回滚 ====================
         private void Rollback()
         {
-            var latest = backupDir;
-            if (string.IsNullOrEmpty(latest) || !Directory.Exists(latest)) return;
+            if (string.IsNullOrEmpty(backupDir) || !Directory.Exists(backupDir)) return;
 
-            var latestRoot = latest;
-            foreach (var file in Directory.GetFiles(latestRoot, "*.*", SearchOption.AllDirectories))
+            foreach (var file in Directory.GetFiles(backupDir, "*.*", SearchOption.AllDirectories))
             {
-                var relativePath = GetRelativePath(latestRoot, file);
+                var relativePath = GetRelativePath(backupDir, file);
                 var destPath = Path.Combine(appDir, relativePath);
                 try
                 {
