@@ -224,12 +224,12 @@ namespace Updater
             backupDir = Path.Combine(appDir, "Backup", DateTime.Now.ToString("yyyyMMdd_HHmmss"));
             Directory.CreateDirectory(backupDir);
 
-            var updaterFolder = Path.Combine(appDir, "Backup") + Path.DirectorySeparatorChar;
-            var updaterFolderFull = Path.GetFullPath(updaterFolder);
+            var backupFolder = Path.Combine(appDir, "Backup") + Path.DirectorySeparatorChar;
+            var backupFolderFull = Path.GetFullPath(backupFolder);
 
             foreach (var file in Directory.GetFiles(appDir, "*.*", SearchOption.AllDirectories))
             {
-                if (Path.GetFullPath(file).StartsWith(updaterFolderFull, StringComparison.OrdinalIgnoreCase))
+                if (Path.GetFullPath(file).StartsWith(backupFolderFull, StringComparison.OrdinalIgnoreCase))
                     continue;
                 if (file.Equals(zipFile, StringComparison.OrdinalIgnoreCase))
                     continue;
